@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MainMenuScreen : BaseMenu
+{
+    public static MainMenuScreen Instance;
+    public Text unicornPurchaseNo;
+    public Text[] lifeTimecoins;
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    void OnEnable()
+    {
+        unicornPurchaseNo.text = "" + GameManager.Instance.gameStats.UnicornPurchase;
+        foreach (Text coins in lifeTimecoins)
+        {
+            coins.text = "" + GameManager.Instance.gameStats.CoinsCount;
+        }
+    }
+
+    public void PlayButton()
+    {
+        MenuManager.Instance.PushMenu(GameManager.GameState.CharacterSelection);
+    }
+
+    /// <summary>
+    /// Flips the setting and reloads, so that GamePlayManager.Start applies it.
+    /// </summary>
+    public void SoundButton()
+    {
+        GameManager.Instance.gameStats.IsSoundOn = GameManager.Instance.gameStats.IsSoundOn == "False" ? "True" : "False";
+        Application.LoadLevel(Application.loadedLevel);
+    }
+}
