@@ -58,8 +58,7 @@ public static class Scene
         runner.controller = Box<CharacterController>(player, 1, 2, 1);
         player.AddComponent<PlayerPowerManager>();
         player.AddComponent<PlayerAnimationController>();
-        runner.playerFBX = Model("Character1", player.transform);
-        Model("Character2", player.transform).SetActive(false);
+        runner.characters = new[] { Model("Character1", player.transform), Model("Character2", player.transform) };
         runner.unicornFBX = Model("Unicorn", player.transform);
         runner.unicornFBX.SetActive(false);
         Box<Collider>(Make("CoinCollector", player.transform), 8, 4, 10).gameObject.tag = "CoinCollector";
@@ -98,9 +97,10 @@ public static class Scene
         gui.highScoreText.SetActive(false);
         hud.doubleTapPowerBar = Make("PowerBar", hud.transform).AddComponent<Image>();
 
-        BaseMenu gameOver = Menu<BaseMenu>("GameOver", canvas, GameManager.GameState.GameOver);
-        GameOverPopupScript popup = gameOver.gameObject.AddComponent<GameOverPopupScript>();
-        popup.scoreText = Make("GameOverScore", gameOver.transform).AddComponent<TextMesh>();
+        GameOverPopupScript gameOver = Menu<GameOverPopupScript>("GameOver", canvas, GameManager.GameState.GameOver);
+        gameOver.scoreText = Make("GameOverScore", gameOver.transform).AddComponent<TextMesh>();
+        Button("RestartButton", gameOver, "RestartButtonClicked");
+        Button("MainMenuButton", gameOver, "MainMenuButtonClicked");
 
         GamePlayManager gamePlay = Make("GamePlayManager").AddComponent<GamePlayManager>();
         gamePlay.mainCanvas = canvas.gameObject;
@@ -159,6 +159,13 @@ public static class Scene
         T script = menu.AddComponent<T>();
         script.state = state;
         return script;
+    }
+
+    static void Button(string name, MonoBehaviour script, string method)
+    {
+        MyButtonScript button = Make(name, script.transform).AddComponent<MyButtonScript>();
+        button.scriptToCall = script;
+        button.methodToInvoke = method;
     }
 
     static ObjectPooling Pool(string name, ObjectPoolingManager manager, GameObject prefab)

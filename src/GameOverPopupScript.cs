@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GameOverPopupScript : MonoBehaviour {
+public class GameOverPopupScript : BaseMenu {
 	
 	public static GameOverPopupScript instance;
 	
@@ -22,7 +22,8 @@ public class GameOverPopupScript : MonoBehaviour {
 	
 	
 	void RestartButtonClicked() {
-		// Restart and main menu both reload the current scene.
+		// Restart and main menu both reload the current scene; restart goes straight into a run.
+		ScriptDontDestory.Instance.checkFromGameOver = true;
 		Application.LoadLevel(Application.loadedLevel);
 	}
 	

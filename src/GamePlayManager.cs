@@ -96,6 +96,7 @@ public class GamePlayManager : MonoBehaviour
             return;
         }
         Game.gameState = Game.GameState.GameOver;
+        GameManager.Instance.gameStats.HighScore = Mathf.Max(GameManager.Instance.gameStats.HighScore, GamePlayGUI.instance.score);
 
         // Called by name after 1 s so the crash plays out before the popup appears.
         GamePlayGUI.instance.Invoke("ShowGameOverPopup", 1.0f);

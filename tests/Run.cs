@@ -33,5 +33,11 @@ static class Run
 
     public static GameObject[] Active(string name) => Object.FindObjectsOfType<GameObject>().Where(g => g.name == name + "(Clone)").ToArray();
 
+    // A copy of a prefab on the track, ahead of the player.
+    public static GameObject Place(GameObject prefab, float x, float ahead) =>
+        Object.Instantiate(prefab, new Vector3(x, 0, Player.z + ahead), Quaternion.identity);
+
+    public static GameObject Coin => ObjectPoolingManager.instance.coinPool.objectToPool[0];
+
     public static Vector3 Player => PlayerScript.instance.transform.position;
 }

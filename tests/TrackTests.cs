@@ -89,11 +89,13 @@ public class TrackTests
         Transform camera = Camera.main.transform;
         Assert.Equal(Run.Player.z - 8, camera.position.z);
         Assert.Equal(5, camera.position.y);
-        PlayerScript.instance.transform.position = Run.Player + new Vector3(3, 0, 0);
-        Run.Do("wait 0.1");
-        Assert.InRange(camera.position.x, 0.1f, 2.9f);
+        Run.Do("key RightArrow");
+        Assert.InRange(camera.position.x, 0.01f, 2.9f);
+        Run.Do("key UpArrow", "wait 0.3");
+        Assert.InRange(camera.position.y, 5.01f, 4.99f + Run.Player.y);
         Run.Do("wait 3");
         Assert.Equal(3, camera.position.x, 0.01f);
+        Assert.Equal(5, camera.position.y);
         Assert.Equal(Run.Player.z - 8, camera.position.z);
     }
 }
