@@ -97,6 +97,16 @@ public static class Scene
         gui.highScoreText.SetActive(false);
         hud.doubleTapPowerBar = Make("PowerBar", hud.transform).AddComponent<Image>();
 
+        DoubleTapPowerController popUp = Make("DoubleTapPopUp", canvas).AddComponent<DoubleTapPowerController>();
+        popUp.gameObject.SetActive(false);
+        popUp.doubletapPowerCost = 300;
+        popUp.coinsText = Label("PopUpCoins", popUp.transform, "");
+        popUp.doublePowerText = Label("PopUpPowers", popUp.transform, "");
+        popUp.notEnoghCoins = Label("PopUpNotEnoughCoins", popUp.transform, "Not enough coins").gameObject;
+        popUp.notEnoghCoins.SetActive(false);
+        popUp.coinBtn = Label("BuyButton", popUp.transform, "Buy for 300").gameObject;
+        main.doubleTapPopUp = hud.doubleTapPopUp = popUp.gameObject;
+
         GameOverPopupScript gameOver = Menu<GameOverPopupScript>("GameOver", canvas, GameManager.GameState.GameOver);
         gameOver.scoreText = Make("GameOverScore", gameOver.transform).AddComponent<TextMesh>();
         Button("RestartButton", gameOver, "RestartButtonClicked");

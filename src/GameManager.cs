@@ -23,4 +23,14 @@ public class GameManager : MonoBehaviour
     {
         Instance = this;
     }
+
+    void Update()
+    {
+        // The back key opens the exit popup once; its No button clears isExitCall.
+        if (Input.GetKeyDown(KeyCode.Escape) && !isExitCall)
+        {
+            isExitCall = true;
+            MenuManager.Instance.PushMenu(GameState.ExitPopUp);
+        }
+    }
 }

@@ -6,6 +6,7 @@ public class MainMenuScreen : BaseMenu
     public static MainMenuScreen Instance;
     public Text unicornPurchaseNo;
     public Text[] lifeTimecoins;
+    public GameObject doubleTapPopUp;
 
     private void Awake()
     {
@@ -24,6 +25,11 @@ public class MainMenuScreen : BaseMenu
     public void PlayButton()
     {
         MenuManager.Instance.PushMenu(GameManager.GameState.CharacterSelection);
+    }
+
+    public void DoubleTapButton()
+    {
+        doubleTapPopUp.SetActive(true);
     }
 
     /// <summary>

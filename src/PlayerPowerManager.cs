@@ -9,6 +9,8 @@ public class PlayerPowerManager : MonoBehaviour
     public bool isJetPackJustTurnedOff;
     public bool isUnicornRunPower;
     public float powerTime = 10;
+    public float unicornTime = 10;
+    private float unicornTimeLeft;
 
     private void Awake()
     {
@@ -21,6 +23,31 @@ public class PlayerPowerManager : MonoBehaviour
         {
             isJetPackJustTurnedOff = false;
         }
+        if (!isUnicornRunPower)
+        {
+            return;
+        }
+        // The unicorn run empties the power bar over its time.
+        unicornTimeLeft -= Time.deltaTime;
+        HudController.Instance.doubleTapPowerBar.fillAmount = unicornTimeLeft / unicornTime;
+        if (unicornTimeLeft <= 0)
+        {
+            isUnicornRunPower = false;
+            PlayerScript.instance.unicornFBX.SetActive(false);
+            PlayerAnimationController.instance.OnUnicornRunDisable();
+        }
+    }
+
+    internal void UnicornRun()
+    {
+        if (isUnicornRunPower)
+        {
+            return;
+        }
+        GameManager.Instance.gameStats.UnicornPurchase--;
+        isUnicornRunPower = true;
+        unicornTimeLeft = unicornTime;
+        PlayerScript.instance.unicornFBX.SetActive(true);
     }
 
     /// <summary>
