@@ -48,7 +48,7 @@ public static class Scene
         // Each lane's rows, from the block's start: . None, T Train, S SlantTrain, B Barigade.
         BlockManager blocks = Make("BlockManager").AddComponent<BlockManager>();
         blocks.firstBlock = Block("FirstBlock", "....", "....", "....");
-        blocks.blockPrefabs = new[] { Block("SideBlock", "TTT.", "....", "B.S."), Block("MiddleBlock", ".S.B", "B...", "TT.."), Block("TrainBlock", "T..T", ".TTS", "S..B") };
+        blocks.blockPrefabs = new[] { Block("SideBlock", "TTT.", "....", "B.S."), Block("MiddleBlock", ".S.B", "B...", "TT.."), Block("TrainBlock", "T..S", ".TT.", "...B") };
         blocks.testBlocks = new GameObject[0];
         PowerUpGenerator powers = Make("PowerUpGenerator").AddComponent<PowerUpGenerator>();
         powers.powerUps = new[] { PowerUp("Magnet"), PowerUp("DoubleCoins"), PowerUp("Jetpack") };

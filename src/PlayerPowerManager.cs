@@ -48,6 +48,7 @@ public class PlayerPowerManager : MonoBehaviour
         isUnicornRunPower = true;
         unicornTimeLeft = unicornTime;
         PlayerScript.instance.unicornFBX.SetActive(true);
+        PlayerScript.instance.unicornFBX.GetComponent<Animation>().Play("Run");
     }
 
     /// <summary>
