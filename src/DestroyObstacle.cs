@@ -11,6 +11,11 @@ public class DestroyObstacle : MonoBehaviour
         InvokeRepeating("CheckForCameraPosition", 1.0f, 1.0f);
     }
 
+    void OnDisable()
+    {
+        CancelInvoke("CheckForCameraPosition");
+    }
+
     void CheckForCameraPosition()
     {
         if (transform.position.z < Camera.main.transform.position.z)

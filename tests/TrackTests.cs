@@ -42,6 +42,18 @@ public class TrackTests
         Assert.Equal(1200, Run.Active("Platform1")[0].transform.position.z);
         Assert.Contains(Object.FindObjectsOfType<BlockScript>(), b => b.transform.position.z == 1200);
         Assert.Contains(passed, o => o.gameObject.activeSelf && o.transform.position.z > 1200);
+        // Enabled again, a pooled obstacle checks once a second from then, not once for each enable.
+        GameObject reused = passed.First(o => o.gameObject.activeSelf).gameObject;
+        foreach (float wait in new[] { 0.5f, 0.7f })
+        {
+            reused.SetActive(false);
+            reused.SetActive(true);
+            reused.transform.position = new Vector3(0, 0, -10);
+            Run.Do("wait " + wait);
+        }
+        Assert.True(reused.activeSelf);
+        Run.Do("wait 0.4");
+        Assert.False(reused.activeSelf);
         GameObject power = new[] { "Magnet", "DoubleCoins", "Jetpack" }.SelectMany(Run.Active).Single();
         Assert.Equal(1500, power.transform.position.z);
         Assert.True(PowerUpGenerator.instance.isPowerOnScreen);
