@@ -38,7 +38,7 @@ public class PlatformManager : MonoBehaviour
 
             // Count is never reset, so a second call to gameStartFunction indexes past the
             // platforms already used; the platform array needs at least minNoOfPlatform entries.
-            GameObject temp = (GameObject)Instantiate(platform[Count - 1], spawnPoint, Quaternion.identity);
+            GameObject temp = Instantiate(platform[Count - 1], spawnPoint, Quaternion.identity);
             // Each platform's "Spwan Point" child marks where the next one starts, so the spawn
             // point moves forward in order.
             spawnPoint = temp.transform.Find("Spwan Point").position;
